@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty class with no fields or behaviour.
+/// </summary>
+public class GBNMenu: MonoBehaviour
+{
+}
