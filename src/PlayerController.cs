@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// The player on foot; the scripts use only its transform.
+/// </summary>
+public class PlayerController : MonoBehaviour {
+}

@@ -1,0 +1,10 @@
+// Stand-in for the Standard Assets' cross-platform input: on a desktop it reads the engine's axes.
+using UnityEngine;
+
+namespace UnityStandardAssets.CrossPlatformInput {
+	public static class CrossPlatformInputManager {
+		public static float GetAxis (string name) {
+			return Input.GetAxis(name);
+		}
+	}
+}
