@@ -39,12 +39,6 @@ public class AnimalController : MonoBehaviour
 		selftransform=transform;
 		anim.Play("idle");
 		StartCoroutine("Distanser");
-		
-		// Runs before Distanser's first check, which waits one second, so that check sees these
-		// zeros unless they are set meanwhile.
-		fearDistance = 0;
-		suspicionDistance = 0;
-		hearDistance = 0;
 	}
 
 	public void PlayerFinder() {
@@ -181,7 +175,7 @@ public class AnimalController : MonoBehaviour
 	
 	void OnTriggerExit(Collider other)
 	{
-		if(other.tag == "animal" && other.GetComponent<AnimalPositions>().free ) 
+		if(other.tag == "car" && other.GetComponent<AnimalPositions>().free ) 
 		{
 			if(gm == null) {
 				gm = FindObjectOfType<GM>();

@@ -13,6 +13,7 @@ public class Spawner : MonoBehaviour
 
         gm = GameObject.FindObjectOfType<GM> ();
         player =  GameObject.FindObjectOfType<PlayerController>();
+        Spawn ();
     }
 
     public void Spawn(int type = -1)

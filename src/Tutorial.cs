@@ -50,7 +50,7 @@ public class Tutorial: MonoBehaviour
 			lastEvent = quest;
 			needDrugs = true;
 			quest = "export";
-			break;
+			return;
 		case "hide":
 			quest = "animal";
 			break;
@@ -122,7 +122,7 @@ public class Tutorial: MonoBehaviour
 			}
 		}
 		
-		lastEvent = ev;
+		CheckQuest (ev);
 		}
 	}
 	
