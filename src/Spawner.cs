@@ -29,7 +29,7 @@ public class Spawner : MonoBehaviour
         // square around the spawner.
         GameObject getObj = Instantiate (animals[i],
             transform.position + Random.Range (-5f, 5f) * Vector3.forward + Random.Range (-5f, 5f) * Vector3.left,
-            transform.rotation) as GameObject;
+            transform.rotation);
         getObj.transform.SetParent (transform);
         // Random heading from 0 to 360 degrees, relative to the spawner.
         getObj.transform.localRotation = Quaternion.Euler (0, Random.Range (0, 360f), 0);
