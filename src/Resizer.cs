@@ -5,31 +5,31 @@ public class  Resizer : MonoBehaviour {
 	public GameObject[] btn;
 	public float w = 4;
 	public float h = 3;
-	private Vector3[] vbtn;
-	private float k = 1;
-	private float cw;
-	private float ch;
-	private float ck;
+	private Vector3[] btnPositions;
+	private float aspect = 1;
+	private float screenWidth;
+	private float screenHeight;
+	private float screenAspect;
 
 	public void ResizeGUI()
 	{
-		k = w / h;
-		cw = Screen.width;
-		ch = Screen.height;
-		ck = cw / ch;
+		aspect = w / h;
+		screenWidth = Screen.width;
+		screenHeight = Screen.height;
+		screenAspect = screenWidth / screenHeight;
 		for (int i = 0; i < btn.Length; i++ )
 		{
 			// x scales by screen aspect over w/h, so a 16:9 screen against 4:3 multiplies x by
 			// 1.33.
-			btn[i].transform.position = new Vector3(vbtn[i].x * ck / k, vbtn[i].y, vbtn[i].z);
+			btn[i].transform.position = new Vector3(btnPositions[i].x * screenAspect / aspect, btnPositions[i].y, btnPositions[i].z);
 		}
 	}
 
 	public void Awake() {
 		// Positions are captured once, so repeated resizes never compound.
-		vbtn = new Vector3[btn.Length];
+		btnPositions = new Vector3[btn.Length];
 		for (int i=0; i<btn.Length; i++)
-			vbtn[i] = btn[i].transform.position;
+			btnPositions[i] = btn[i].transform.position;
 		ResizeGUI();
 	}
 	public void Update()
